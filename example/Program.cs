@@ -2,9 +2,6 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-/// <summary>
-/// Plays Unity's part: one frame a line of standard input, each touch `fingerId phase x y`, separated by `;`.
-/// </summary>
 public static class Program
 {
     public class Receiver : MonoBehaviour
