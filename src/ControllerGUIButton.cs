@@ -58,8 +58,7 @@ public class ControllerGUIButton : MonoBehaviour
             // most once per release.
             isResetPreviously = false;
             hasTouchOnGui = false;
-            int i;
-            for (i = 0; (i < touchCount); i++)
+            for (int i = 0; i < touchCount; i++)
             {
                 touch = Input.GetTouch(i);
                 touchPositionFinger = touch.position;
