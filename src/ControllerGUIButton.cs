@@ -69,7 +69,7 @@ public class ControllerGUIButton : MonoBehaviour
                 {
                     lastFingerId = touch.fingerId;
                     hasTouchOnGui = true;
-                    if ((String.IsNullOrEmpty(functionTouchDown) == false))
+                    if (!String.IsNullOrEmpty(functionTouchDown))
                         scriptControllerGUI.SendMessage(functionTouchDown);
                     if ((imageOver != null))
                     {
@@ -86,20 +86,20 @@ public class ControllerGUIButton : MonoBehaviour
                             if ((lastFingerId == touch.fingerId))
                             {
                                 hasTouchOnGui = true;
-                                if ((String.IsNullOrEmpty(functionTouchedDownAndContinue) == false))
+                                if (!String.IsNullOrEmpty(functionTouchedDownAndContinue))
                                     scriptControllerGUI.SendMessage(functionTouchedDownAndContinue);
                                 continue;
                             }
                     // Sliding the tracked finger off the button while it is still down counts as a
                     // release outside; the button resets at once, so later frames from that finger
                     // are ignored.
-                    if ((isHitOnGui == false))
+                    if (!isHitOnGui)
                         if ((touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary))
                             if ((lastFingerId == touch.fingerId))
                             {
                                 Reset();
                                 isResetPreviously = true;
-                                if ((String.IsNullOrEmpty(functionTouchUpOutside) == false))
+                                if (!String.IsNullOrEmpty(functionTouchUpOutside))
                                     scriptControllerGUI.SendMessage(functionTouchUpOutside);
                                 continue;
                             }
@@ -109,17 +109,17 @@ public class ControllerGUIButton : MonoBehaviour
                             {
                                 Reset();
                                 isResetPreviously = true;
-                                if ((String.IsNullOrEmpty(functionTouchUpInside) == false))
+                                if (!String.IsNullOrEmpty(functionTouchUpInside))
                                     scriptControllerGUI.SendMessage(functionTouchUpInside);
                                 continue;
                             }
-                    if ((isHitOnGui == false))
+                    if (!isHitOnGui)
                         if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
                             if ((lastFingerId == touch.fingerId))
                             {
                                 Reset();
                                 isResetPreviously = true;
-                                if ((String.IsNullOrEmpty(functionTouchUpOutside) == false))
+                                if (!String.IsNullOrEmpty(functionTouchUpOutside))
                                     scriptControllerGUI.SendMessage(functionTouchUpOutside);
                             }
                 }
@@ -127,13 +127,13 @@ public class ControllerGUIButton : MonoBehaviour
             // Runs after all touches are scanned: if no touch claimed the button this frame and it
             // wasn't already reset, it is reset once, so a finger that vanished from the touch
             // list still releases it.
-            if ((hasTouchOnGui == false && isResetPreviously == false))
+            if (!hasTouchOnGui && !isResetPreviously)
             {
                 Reset();
                 isResetPreviously = true;
             }
         }
-        else if ((isResetPreviously == false))
+        else if (!isResetPreviously)
         {
             Reset();
             isResetPreviously = true;
